@@ -35,6 +35,7 @@ namespace Example
             var before = registryManager.GetCamWindowSize();
             registryManager.SetCamWindowSize(new Size(int.Parse(args[2]), int.Parse(args[3])));
             Console.WriteLine($"4. window size before: {before}, after: {registryManager.GetCamWindowSize()}");
+            registryManager.Dispose();
 
             var synchronizationContext = new MySynchronizationContext();
             var loopThreadId = Thread.CurrentThread.ManagedThreadId;

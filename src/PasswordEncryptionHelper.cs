@@ -28,18 +28,20 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
         {
             try
             {
-                var bitmap = SavePasswordWithinImage(password);
-                var directoryPath = Path.GetDirectoryName(_imagePath);
-                Directory.CreateDirectory(directoryPath);
-
-                if (File.Exists(_imagePath))
+                using (var bitmap = SavePasswordWithinImage(password))
                 {
-                    File.Delete(_imagePath);
+                    var directoryPath = Path.GetDirectoryName(_imagePath);
+                    Directory.CreateDirectory(directoryPath);
+
+                    if (File.Exists(_imagePath))
+                    {
+                        File.Delete(_imagePath);
+                    }
+
+                    bitmap.Save(_imagePath, ImageFormat.Png);
+
+                    return true;
                 }
-
-                bitmap.Save(_imagePath, ImageFormat.Png);
-
-                return true;
             }
             catch (Exception ex)
             {

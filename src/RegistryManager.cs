@@ -1,9 +1,10 @@
+using System;
 using System.Drawing;
 using Microsoft.Win32;
 
 namespace IXVANOR.Cam.GenericCamUI.Helpers
 {
-    public class RegistryManager
+    public class RegistryManager : IDisposable
     {
         private const string Subkey = "Software\\IXVANOR Systems\\IXVANOR CAM Plugins";
 
@@ -115,6 +116,19 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
             }
 
             return _defaultPosition;
+        }
+
+        /// <summary>
+        ///     Closes the registry keys that this manager holds open.
+        /// </summary>
+        public void Dispose()
+        {
+            _camWindowSizeRegistryKey.Dispose();
+            _camWindowPositionRegistryKey.Dispose();
+            _camParameterValuesRegistryKey.Dispose();
+            _camCuttingConditionsWindowSizeRegistryKey.Dispose();
+            _camCuttingConditionsWindowPositionRegistryKey.Dispose();
+            _camPluginRegistryKey.Dispose();
         }
     }
 }
