@@ -75,22 +75,22 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
         /// <returns></returns>
         private Bitmap SavePasswordWithinImage(string password)
         {
-            var bitmapSize = 100;
+            var bitmapHeight = 100;
             var bitmapWidth = 100;
 
             //password too long for a 100x100 image: use 1000x1000
             if (password.Length > 195)
             {
-                bitmapSize = 1000;
+                bitmapHeight = 1000;
                 bitmapWidth = 1000;
             }
 
             var bytes = Encoding.ASCII.GetBytes(password);
-            var bitmap = new Bitmap(bitmapWidth, bitmapSize);
+            var bitmap = new Bitmap(bitmapWidth, bitmapHeight);
             var rand = new Random();
 
             //random step factor
-            var hackPasswordFactor = rand.Next(25, 50);
+            var step = rand.Next(25, 50);
 
             var bytesCounter = 0;
             var pixelCounter = 0;
@@ -103,9 +103,9 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
                     if (pixelCounter == 0)
                     {
                         //First pixel is marked
-                        bitmap.SetPixel(x, y, Color.FromArgb(hackPasswordFactor, 0, 0));
+                        bitmap.SetPixel(x, y, Color.FromArgb(step, 0, 0));
                     }
-                    else if (bytesCounter < bytes.Length && pixelCounter % hackPasswordFactor == 0)
+                    else if (bytesCounter < bytes.Length && pixelCounter % step == 0)
                     {
                         //data pixel
                         bitmap.SetPixel(x, y, Color.FromArgb(bytes[bytesCounter], 0, 0));
@@ -156,8 +156,7 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
                 }
                 else if (color.R != 0 && counter % step == 0)
                 {
-                    var charcode = color.R;
-                    bytes.Add(charcode);
+                    bytes.Add(color.R);
                 }
                 counter++;
             }
