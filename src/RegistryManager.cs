@@ -75,8 +75,7 @@ namespace IXVANOR.Cam.GenericCamUI.Helpers
 
         public object GetParameterValue(string parameterKey)
         {
-            var value = _camParameterValuesRegistryKey.GetValue(parameterKey);
-            return value;
+            return _camParameterValuesRegistryKey.GetValue(parameterKey);
         }
 
         public void RemoveParameterValue(string parameterKey)
